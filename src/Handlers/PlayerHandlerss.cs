@@ -1,0 +1,47 @@
+using Exiled.API.Features;
+using Exiled.Events.EventArgs.Player;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+namespace RemoteAdminPrefixes.Handlers
+{
+    public class PlayerHandlerss
+    {
+        public void OnJoining(JoinedEventArgs ev)
+        {
+            // Only players with Remote Admin access have their rank shortened and recoloured.
+            if (ev.Player.RemoteAdminAccess)
+            {
+                Player player = ev.Player;
+                string ranke = player.Group.ToString();
+                string[] words = ranke.Split(' '); 
+                string result = "";  
+                
+                // Each space-separated word contributes its first character, so "Server Owner"
+                // becomes "SO".
+                foreach (string word in words)
+                {
+                    result += word[0];  
+                }
+                result = result.ToUpper();
+                player.SetRank(result, player.Group);
+                var group = ServerStatic.GetPermissionsHandler().GetGroup(player.Group.ToString());
+
+                var playerList = GameObject.FindObjectOfType<PlayerList>();
+
+                var ishis =  playerList.transform.FindChild(player.Nickname).GetComponentInChildren<Text>();
+                
+                var ish = ishis.color;
+                // The badge colour is stored as a six-digit RGB hex string, without alpha, copied
+                // from the player's entry in the player list.
+                var his = ColorUtility.ToHtmlStringRGB(ish);
+                
+                group.BadgeColor = his;
+                
+                // Refreshes permissions so the changed group colour is applied.
+                ServerStatic.GetPermissionsHandler().RefreshPermissions();
+            }
+        }
+    }
+}
