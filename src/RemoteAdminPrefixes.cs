@@ -7,7 +7,7 @@ namespace RemoteAdminPrefixes
 {
     public sealed class RemoteAdminPrefixes : Plugin<Config>
     {
-        private PlayerHandlerss _playerHandlers;
+        private PlayerHandlers _playerHandlers;
 
         public override string Author { get; } = "ExampleDev";
         public override string Name { get; } = "RemoteAdminPrefixes";
@@ -16,7 +16,7 @@ namespace RemoteAdminPrefixes
 
         public override void OnEnabled()
         {
-            _playerHandlers = new PlayerHandlerss();
+            _playerHandlers = new PlayerHandlers();
             // The handler instance is kept in a field so OnDisabled can unsubscribe the same
             // delegate; unsubscribing a new instance would leave this subscription attached.
             Exiled.Events.Handlers.Player.Joined += _playerHandlers.OnJoining;

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 namespace RemoteAdminPrefixes.Handlers
 {
-    public class PlayerHandlerss
+    public class PlayerHandlers
     {
         public void OnJoining(JoinedEventArgs ev)
         {
