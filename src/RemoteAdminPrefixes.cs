@@ -19,13 +19,13 @@ namespace RemoteAdminPrefixes
             _playerHandlers = new PlayerHandlers();
             // The handler instance is kept in a field so OnDisabled can unsubscribe the same
             // delegate; unsubscribing a new instance would leave this subscription attached.
-            Exiled.Events.Handlers.Player.Joined += _playerHandlers.OnJoining;
+            Exiled.Events.Handlers.Player.Joined += _playerHandlers.OnJoined;
             base.OnEnabled();
         }
 
         public override void OnDisabled()
         {
-            Exiled.Events.Handlers.Player.Joined -= _playerHandlers.OnJoining;
+            Exiled.Events.Handlers.Player.Joined -= _playerHandlers.OnJoined;
             base.OnDisabled();
         }
     }

@@ -8,7 +8,7 @@ namespace RemoteAdminPrefixes.Handlers
 {
     public class PlayerHandlers
     {
-        public void OnJoining(JoinedEventArgs ev)
+        public void OnJoined(JoinedEventArgs ev)
         {
             // Only players with Remote Admin access have their rank shortened and recoloured.
             if (ev.Player.RemoteAdminAccess)
