@@ -14,8 +14,8 @@ namespace RemoteAdminPrefixes.Handlers
             if (ev.Player.RemoteAdminAccess)
             {
                 Player player = ev.Player;
-                string ranke = player.Group.ToString();
-                string[] words = ranke.Split(' '); 
+                string rank = player.Group.ToString();
+                string[] words = rank.Split(' '); 
                 string result = "";  
                 
                 // Each space-separated word contributes its first character, so "Server Owner"
@@ -30,14 +30,11 @@ namespace RemoteAdminPrefixes.Handlers
 
                 var playerList = GameObject.FindObjectOfType<PlayerList>();
 
-                var ishis =  playerList.transform.FindChild(player.Nickname).GetComponentInChildren<Text>();
+                var entryText =  playerList.transform.FindChild(player.Nickname).GetComponentInChildren<Text>();
                 
-                var ish = ishis.color;
                 // The badge colour is stored as a six-digit RGB hex string, without alpha, copied
                 // from the player's entry in the player list.
-                var his = ColorUtility.ToHtmlStringRGB(ish);
-                
-                group.BadgeColor = his;
+                group.BadgeColor = ColorUtility.ToHtmlStringRGB(entryText.color);
                 
                 // Refreshes permissions so the changed group colour is applied.
                 ServerStatic.GetPermissionsHandler().RefreshPermissions();
