@@ -69,7 +69,7 @@ namespace RemoteAdminPrefixes.Commands.RemoteAdmin
                 {
                     Player player = Player.Get(sender);
                     // Covers every Transform under the player object, including the root itself.
-                    Transform[] transforms = player.Transform.GetComponent<Transform>().gameObject.GetComponentsInChildren<Transform>();
+                    Transform[] transforms = player.GameObject.GetComponentsInChildren<Transform>();
                     foreach (Transform transform in transforms)
                     {
                         // Multiplies the current scale instead of replacing it, so repeated calls
